@@ -21,7 +21,7 @@ namespace BrireVio
 
     private void onSuccess(int adStrategy, bool isSupportMoreGames)
     {
-      Debug.Log((object) ("Init success! displayStatus=" + adStrategy + ", supportMoreGames=" + isSupportMoreGames.ToString()), (UnityEngine.Object) SuperSDK.Instance);
+      Debug.Log("Init success! displayStatus=" + adStrategy + ", supportMoreGames=" + isSupportMoreGames, SuperSDK.Instance);
             if (onInitSuccess != null)
                 onInitSuccess(adStrategy, isSupportMoreGames);
     }
@@ -29,7 +29,7 @@ namespace BrireVio
     private void onFail(string errorMsg)
     {
       // Logs against SuperSDK.Instance, which creates the SuperSDK object if none exists yet.
-      Debug.LogError((object) ("Init fail! errorMsg=" + errorMsg), (UnityEngine.Object) SuperSDK.Instance);
+      Debug.LogError("Init fail! errorMsg=" + errorMsg, SuperSDK.Instance);
             if (onInitFail != null)
                 onInitFail(errorMsg);
     }

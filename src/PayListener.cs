@@ -21,7 +21,7 @@ namespace BrireVio
 
     private void onSuccess(int payIndex)
     {
-      Debug.Log((object) ("Pay success! payIndex=" + (object) payIndex), (UnityEngine.Object) SuperSDK.Instance);
+      Debug.Log("Pay success! payIndex=" + payIndex, SuperSDK.Instance);
             // A null callback is skipped, so the payment result is only logged.
             if (onPaySuccess != null)
                 onPaySuccess(payIndex);
@@ -29,7 +29,7 @@ namespace BrireVio
 
     private void onFail(string errorMsg)
     {
-      Debug.LogError((object) ("Pay fail! errorMsg=" + errorMsg), (UnityEngine.Object) SuperSDK.Instance);
+      Debug.LogError("Pay fail! errorMsg=" + errorMsg, SuperSDK.Instance);
             if (onPayFail != null)
                 onPayFail(errorMsg);
     }

@@ -22,7 +22,7 @@ namespace BrireVio
             if (onQueryDone != null)
                 onQueryDone(lostPayIndex);
             else
-        Debug.LogError((object) "Didn't find onQueryDone action, please check if it exists!", (UnityEngine.Object) SuperSDK.Instance);
+        Debug.LogError("Didn't find onQueryDone action, please check if it exists!", SuperSDK.Instance);
     }
 
     /// <summary>
@@ -30,7 +30,7 @@ namespace BrireVio
     /// </summary>
     private void onQueryFail(string errorMsg)
     {
-      Debug.Log((object) ("Query failed, errorMsg=" + errorMsg), (UnityEngine.Object) SuperSDK.Instance);
+      Debug.Log("Query failed, errorMsg=" + errorMsg, SuperSDK.Instance);
     }
   }
 }

@@ -21,7 +21,7 @@ namespace BrireVio
 
     private void onSuccess()
     {
-      Debug.Log((object) "Reward success", (UnityEngine.Object) SuperSDK.Instance);
+      Debug.Log("Reward success", SuperSDK.Instance);
             if (onRewardSuccess != null)
                 onRewardSuccess();
     }
@@ -31,7 +31,7 @@ namespace BrireVio
     /// </summary>
     private void onFail()
     {
-      Debug.Log((object) "Reward Fail");
+      Debug.Log("Reward Fail");
             if (onRewardFail != null)
                 onRewardFail();
     }

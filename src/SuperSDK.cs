@@ -34,7 +34,7 @@ namespace BrireVio
       _instance = this;
       // Keeps the bridge across scene loads, so activity and androidAgent stay set after Init.
       UnityEngine.Object.DontDestroyOnLoad((UnityEngine.Object) this);
-      Debug.Log((object) "SuperSDK version:v2.0.0", (UnityEngine.Object) this);
+      Debug.Log("SuperSDK version:" + version, this);
     }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace BrireVio
           this.activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
           // The native service is a Java singleton fetched through getInstance.
           this.androidAgent = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance", new object[0]);
-          Debug.Log((object) "Init...", (UnityEngine.Object) this);
+          Debug.Log("Init...", this);
           this.androidAgent.Call("init", (object) this.activity, (object) new InitListener(onInitSuccess, onInitFail));
         }
         catch (Exception ex)
@@ -63,98 +63,98 @@ namespace BrireVio
         }
       }
       else
-        Debug.Log((object) "Invoke Init...", (UnityEngine.Object) this);
+        Debug.Log("Invoke Init...", this);
     }
 
     public void ShowToast(string text)
     {
       if (Application.platform == RuntimePlatform.Android)
       {
-        Debug.Log((object) ("Show Toast:" + text), (UnityEngine.Object) this);
+        Debug.Log("Show Toast:" + text, this);
         this.androidAgent.Call("toast", (object) this.activity, (object) text);
       }
       else
-        Debug.Log((object) ("Invoke ShowToast:" + text), (UnityEngine.Object) this);
+        Debug.Log("Invoke ShowToast:" + text, this);
     }
 
     public void Pay(int payIndex, Action<int> onPaySuccess, Action<string> onPayFail)
     {
       if (Application.platform == RuntimePlatform.Android)
       {
-        Debug.Log((object) ("Start Pay, payIndex=" + (object) payIndex), (UnityEngine.Object) this);
+        Debug.Log("Start Pay, payIndex=" + payIndex, this);
         this.androidAgent.Call("pay", (object) this.activity, (object) payIndex, (object) new PayListener(onPaySuccess, onPayFail));
       }
       else
-        Debug.Log((object) ("Invoke Pay, payIndex=" + (object) payIndex), (UnityEngine.Object) this);
+        Debug.Log("Invoke Pay, payIndex=" + payIndex, this);
     }
 
     public void OrderQuery(Action<int> onQueryDone)
     {
       if (Application.platform == RuntimePlatform.Android)
       {
-        Debug.Log((object) "Invoke OrderQuery", (UnityEngine.Object) this);
+        Debug.Log("Invoke OrderQuery", this);
         // Unlike the other calls, this one passes no activity, only the listener.
         this.androidAgent.Call("replacement", (object) new QueryListener(onQueryDone));
       }
       else
-        Debug.Log((object) "Invoke OrderQuery", (UnityEngine.Object) this);
+        Debug.Log("Invoke OrderQuery", this);
     }
 
     public void Exit()
     {
       if (Application.platform == RuntimePlatform.Android)
       {
-        Debug.Log((object) "Invoke Exit", (UnityEngine.Object) this);
+        Debug.Log("Invoke Exit", this);
         // Hands exit handling to the native service with the current activity.
         this.androidAgent.Call("onExit", (object) this.activity);
       }
       else
-        Debug.Log((object) "Invoke Exit", (UnityEngine.Object) this);
+        Debug.Log("Invoke Exit", this);
     }
 
     public void ShowInterstitial()
     {
       if (Application.platform == RuntimePlatform.Android)
       {
-        Debug.Log((object) "Show interstitial", (UnityEngine.Object) this);
+        Debug.Log("Show interstitial", this);
         this.androidAgent.Call("instl", (object) this.activity);
       }
       else
-        Debug.Log((object) "Invoke ShowInterstitial", (UnityEngine.Object) this);
+        Debug.Log("Invoke ShowInterstitial", this);
     }
 
     public void ShowVideo(Action onRewardSuccess, Action onRewardFail)
     {
       if (Application.platform == RuntimePlatform.Android)
       {
-        Debug.Log((object) "Show video", (UnityEngine.Object) this);
+        Debug.Log("Show video", this);
         // The listener's callbacks decide whether the reward is granted.
         this.androidAgent.Call("video", (object) this.activity, (object) new RewardListener(onRewardSuccess, onRewardFail));
       }
       else
-        Debug.Log((object) "Invoke ShowVideo", (UnityEngine.Object) this);
+        Debug.Log("Invoke ShowVideo", this);
     }
 
     public void ShowBanner()
     {
       if (Application.platform == RuntimePlatform.Android)
       {
-        Debug.Log((object) "Show banner", (UnityEngine.Object) this);
+        Debug.Log("Show banner", this);
         this.androidAgent.Call("banner", (object) this.activity);
       }
       else
-        Debug.Log((object) "Invoke ShowBanner", (UnityEngine.Object) this);
+        Debug.Log("Invoke ShowBanner", this);
     }
 
     public void MoreGames()
     {
       if (Application.platform == RuntimePlatform.Android)
       {
-        Debug.Log((object) "Invoke MoreGames", (UnityEngine.Object) this);
+        Debug.Log("Invoke MoreGames", this);
         this.androidAgent.Call("moreGames", (object) this.activity);
       }
       else
-        Debug.Log((object) "Invoke MoreGames", (UnityEngine.Object) this);
+        Debug.Log("Invoke MoreGames", this);
     }
   }
 }
