@@ -22,16 +22,16 @@ namespace BrireVio
     private void onSuccess(int adStrategy, bool isSupportMoreGames)
     {
       Debug.Log("Init success! displayStatus=" + adStrategy + ", supportMoreGames=" + isSupportMoreGames, SuperSDK.Instance);
-            if (onInitSuccess != null)
-                onInitSuccess(adStrategy, isSupportMoreGames);
+      if (onInitSuccess != null)
+        onInitSuccess(adStrategy, isSupportMoreGames);
     }
 
     private void onFail(string errorMsg)
     {
       // Logs against SuperSDK.Instance, which creates the SuperSDK object if none exists yet.
       Debug.LogError("Init fail! errorMsg=" + errorMsg, SuperSDK.Instance);
-            if (onInitFail != null)
-                onInitFail(errorMsg);
+      if (onInitFail != null)
+        onInitFail(errorMsg);
     }
   }
 }

@@ -22,16 +22,16 @@ namespace BrireVio
     private void onSuccess(int payIndex)
     {
       Debug.Log("Pay success! payIndex=" + payIndex, SuperSDK.Instance);
-            // A null callback is skipped, so the payment result is only logged.
-            if (onPaySuccess != null)
-                onPaySuccess(payIndex);
+      // A null callback is skipped, so the payment result is only logged.
+      if (onPaySuccess != null)
+        onPaySuccess(payIndex);
     }
 
     private void onFail(string errorMsg)
     {
       Debug.LogError("Pay fail! errorMsg=" + errorMsg, SuperSDK.Instance);
-            if (onPayFail != null)
-                onPayFail(errorMsg);
+      if (onPayFail != null)
+        onPayFail(errorMsg);
     }
   }
 }

@@ -18,10 +18,10 @@ namespace BrireVio
 
     private void onQuerySuccess(int lostPayIndex)
     {
-            // Reports one lost order by its pay index.
-            if (onQueryDone != null)
-                onQueryDone(lostPayIndex);
-            else
+      // Reports one lost order by its pay index.
+      if (onQueryDone != null)
+        onQueryDone(lostPayIndex);
+      else
         Debug.LogError("Didn't find onQueryDone action, please check if it exists!", SuperSDK.Instance);
     }
 

@@ -22,8 +22,8 @@ namespace BrireVio
     private void onSuccess()
     {
       Debug.Log("Reward success", SuperSDK.Instance);
-            if (onRewardSuccess != null)
-                onRewardSuccess();
+      if (onRewardSuccess != null)
+        onRewardSuccess();
     }
 
     /// <summary>
@@ -32,8 +32,8 @@ namespace BrireVio
     private void onFail()
     {
       Debug.Log("Reward Fail");
-            if (onRewardFail != null)
-                onRewardFail();
+      if (onRewardFail != null)
+        onRewardFail();
     }
   }
 }

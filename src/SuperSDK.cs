@@ -37,13 +37,13 @@ namespace BrireVio
       Debug.Log("SuperSDK version:" + version, this);
     }
 
-        /// <summary>
-        /// Must run before any other call on Android; the other methods use activity and
-        /// androidAgent, which only Init sets.
-        /// </summary>
-        public void Init(Action<int, bool> onInitSuccess, Action<string> onInitFail) {
-            if (Application.platform == RuntimePlatform.Android)
-            {
+    /// <summary>
+    /// Must run before any other call on Android; the other methods use activity and
+    /// androidAgent, which only Init sets.
+    /// </summary>
+    public void Init(Action<int, bool> onInitSuccess, Action<string> onInitFail) {
+      if (Application.platform == RuntimePlatform.Android)
+      {
         // Any Java lookup error is turned into onInitFail with the exception message instead of
         // being thrown.
         try
@@ -58,8 +58,8 @@ namespace BrireVio
         catch (Exception ex)
         {
           Debug.LogException(ex);
-                    if (onInitFail != null)
-                        onInitFail(ex.Message);
+          if (onInitFail != null)
+            onInitFail(ex.Message);
         }
       }
       else
