@@ -11,7 +11,7 @@ namespace BrireVio
   using Xunit;
 
   /// <summary>
-  /// The jobs of SuperSDK through SuperSDK.Instance, as a game reaches it; on Android the calls go
+  /// The calls of SuperSDK through SuperSDK.Instance, as a game reaches it; on Android the calls go
   /// through the Java bridge to the service stand-in. One class, so the static state is never shared
   /// by tests in parallel.
   /// </summary>
